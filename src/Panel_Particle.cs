@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class Panel_Particle : MonoBehaviour {
+	public UISprite sprite_Invincible;
+	public float show_A;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+	private void CheckShow()
+	{
+		if (show_A > 0)
+		{
+			show_A -= Time.deltaTime;
+		}
+		if (show_A < 0)
+		{
+			show_A = 0;
+		}
+		Color colorRin = sprite_Invincible.color; 
+		if (colorRin.a != show_A)
+		{
+			colorRin.a = show_A;
+			sprite_Invincible.color = colorRin;
+		}
+		
+	}
+
+	public void ShowInvincible(int State)
+	{
+		show_A = State;
+	}
+}
