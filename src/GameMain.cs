@@ -595,3 +595,8 @@ public class GameMain : MonoBehaviour {
     }
 
 }
+
+/// <summary>
+/// GameMain.GameState: 0 the menu, 1 the run.
+/// </summary>
+public enum ProGameState { Menu = 0, GameReady = 1 }

@@ -356,3 +356,5 @@ public class PlayerControl : MonoBehaviour {
 		 public delegate void JumperDelegate();
 		 public event JumperDelegate JumperEvent;
 }
+
+public enum Control_Direction { Left, Right }

@@ -246,3 +246,8 @@ public class Prop : MonoBehaviour {
 		}
 	}
 }
+
+/// <summary>
+/// Gold comes first: ShowGold asks for the default value to lay coins.
+/// </summary>
+public enum PropType { Gold, Car, Fly, Jump, Down, Magnet, Accelerate, Invincible }
