@@ -13,6 +13,7 @@ public class IAPManager
 
 	public void Start()
 	{
+		if (iap_event_handler != null) return;
 		try
 		{
 			iap_event_handler = new IAPEventHandler();
