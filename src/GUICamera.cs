@@ -508,7 +508,7 @@ public class GUICamera : MonoBehaviour {
         for (int i = 0; i < EndTaskList.Count; i++)
         {
             // New tasks follow in id order; e.g. with MaxTask 3 and two completions the slots get
-            // 4 and 5. From id 85 upward a random id in 0..99 is used instead.
+            // 4 and 5. From id 85 upward a random id among the task texts is used instead.
             maxTask ++;
             taskItem[EndTaskList[i]].SetMoveIndext(2);
             newTaskItem[EndTaskList[i]].SetMoveIndext(1);
@@ -517,7 +517,7 @@ public class GUICamera : MonoBehaviour {
            
             if (maxutask >= 85)
             {
-                maxutask = Random.Range(0, 100);
+                maxutask = Random.Range(0, TaskText.taskText.Length);
             }
             PlayerPrefs.SetInt("TaskIndext" + EndTaskList[i], maxutask);
             print("MaxT:" + maxTask + "End:TaskIndext:" + EndTaskList[i] + "," + maxutask);

@@ -10,6 +10,7 @@ public class Panel_Particle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		CheckShow();
 	}
 
 	private void CheckShow()

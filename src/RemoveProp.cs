@@ -6,7 +6,7 @@ public class RemoveProp : MonoBehaviour {
 	public GameMain gameMain;
 	// Use this for initialization
 	void Awake () {
-
+		gameMain.GameEnd_Event += GameEnd;
 	}
 
 	/// <summary>
@@ -40,7 +40,7 @@ public class RemoveProp : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Writes each count back under the same key it was loaded from.
+	/// Writes each count back under the same key it was loaded from, when the run ends.
 	/// </summary>
 	void GameEnd(){
 		for(int i=0;i<removeNumber.Length;i++)
