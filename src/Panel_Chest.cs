@@ -113,10 +113,10 @@ public class Panel_Chest : MonoBehaviour {
 
 			
 		}
-		gameMain.ChangeGold(addgold);
 		ShowReward(RewardState);
 		if (addgold != -1)
 		{
+			gameMain.ChangeGold(addgold);
 			goldText.text = addgold + string.Empty;
 		}
 	}
