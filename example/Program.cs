@@ -50,7 +50,7 @@ public static class Program
 			Console.WriteLine("error: unknown command: " + line);
 	}
 
-	/// <summary>Touches the NGUI button of that name, if it is on the screen, and runs the frame.</summary>
+	/// <summary>Touches the NGUI button of that name, if it is on the screen, and runs the frame of the click and the next.</summary>
 	public static void Click(string name)
 	{
 		GameObject button = GameObject.Find(name);
@@ -60,10 +60,11 @@ public static class Program
 			return;
 		}
 		button.SendMessage("OnClick");
-		Engine.Frame(FrameTime);
+		Wait(2 * FrameTime);
 	}
 
-	/// <summary>Does what a scene button does: sends the method, with the value if given, to the active object of that name.</summary>
+	/// <summary>Does what a scene button does: sends the method, with the value if given, to the active object of that name;
+	/// then runs the frame of the click and the next, so that a scene it loads has started.</summary>
 	public static void Send(string name, string method, object value)
 	{
 		GameObject target = GameObject.Find(name);
@@ -73,7 +74,7 @@ public static class Program
 			return;
 		}
 		target.SendMessage(method, value);
-		Engine.Frame(FrameTime);
+		Wait(2 * FrameTime);
 	}
 
 	/// <summary>Presses, drags 100 pixels that way and releases the mouse, a frame each.</summary>
