@@ -99,6 +99,7 @@ public static class MainScene
 		gameMain.showBar = bar.AddComponent<ShowBar>();
 		gameMain.showBar.slider = bar.AddComponent<UISlider>();
 		gameMain.showBar.fullSprite = bar.AddComponent<UISprite>();
+		gameMain.showBar.fullSprite.color = new Color(1, 1, 1, 0);
 		gui.startAccelearteObject = Label("StartBoost", gui.panelGame, "Start boost: ButtonStartAccelearte").gameObject;
 
 		gui.panelStop = Panel("Pause", guiObject, false);

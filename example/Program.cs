@@ -102,7 +102,8 @@ public static class Program
 			Engine.Frame(FrameTime);
 	}
 
-	/// <summary>Prints the screen: the active panels and labels, the four tasks, the game state, the saved coins and the score.</summary>
+	/// <summary>Prints the screen: the active panels, labels and visible sprites, the four tasks, the game state, the saved coins,
+	/// the score and the music.</summary>
 	public static void Show()
 	{
 		List<string> shown = new List<string>();
@@ -113,14 +114,21 @@ public static class Program
 		foreach (GameObject go in Engine.Objects)
 		{
 			UILabel label = go.GetComponent<UILabel>();
-			if (label != null && label.text != "" && go.activeInHierarchy && go.transform.position.x > -10000)
+			UISprite sprite = go.GetComponent<UISprite>();
+			if (!go.activeInHierarchy || go.transform.position.x < -10000)
+				continue;
+			if (label != null && label.text != "")
 				Console.WriteLine("  " + go.name + ": " + label.text);
+			else if (label == null && sprite != null && sprite.color.a > 0)
+				Console.WriteLine("  " + go.name + ": sprite, alpha " + sprite.color.a.ToString("0.00", CultureInfo.InvariantCulture));
 		}
 		GUICamera gui = (GUICamera)UnityEngine.Object.FindObjectOfType(typeof(GUICamera));
 		shown.Clear();
 		foreach (TaskItem task in gui.taskItem)
 			shown.Add(task.showText.text);
 		Console.WriteLine("tasks: " + string.Join(" | ", shown));
-		Console.WriteLine("GameState: " + GameMain.GameState + ", saved coins: " + PlayerPrefs.GetInt("Gold") + ", score: " + (int)gui.gameMain.score);
+		AudioSource music = ZSound.zSound.gameObject.GetComponent<AudioSource>();
+		Console.WriteLine("GameState: " + GameMain.GameState + ", saved coins: " + PlayerPrefs.GetInt("Gold") + ", score: " + (int)gui.gameMain.score
+			+ ", music: " + (music == null || !music.isPlaying ? "stopped" : music.mute ? "muted" : "playing"));
 	}
 }
