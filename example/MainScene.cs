@@ -145,8 +145,10 @@ public static class MainScene
 		chest.guiCamera = gui;
 		chest.rewardList = new GameObject[13];
 		for (int i = 0; i < 13; i++)
-			chest.rewardList[i] = Label("Reward" + i, gui.panel_Chest,
-				i == 0 ? "Coins" : i < 6 ? "Character " + i : "Board " + (i - 6)).gameObject;
+		{
+			chest.rewardList[i] = Label("Reward" + i, gui.panel_Chest, i == 0 ? "Coins" : i < 6 ? "Character " + i : "Board " + (i - 6)).gameObject;
+			chest.rewardList[i].SetActive(false);
+		}
 		chest.showReward = gui.panel_Chest.AddComponent<TweenScale>();
 		chest.ani = gui.panel_Chest.AddComponent<Animation>();
 		chest.ani.clip = new AnimationClip { name = "Open", length = 1 };
