@@ -71,6 +71,10 @@ public class CheckTask : MonoBehaviour {
 	/// </summary>
 	private int[] propCount = new int[(int)PropType.Invincible + 1];
 	private bool isAddRun;
+	/// <summary>
+	/// The pick-ups that count as props (Props, PropKinds).
+	/// </summary>
+	private static readonly PropType[] props = { PropType.Magnet, PropType.Accelerate, PropType.Invincible, PropType.Fly };
 
 	void Awake () {
 		propCenter.AddPropEvent += AddProp;
@@ -115,7 +119,6 @@ public class CheckTask : MonoBehaviour {
 	}
 
 	int GetCount(Counter State){
-		PropType[] props = { PropType.Magnet, PropType.Accelerate, PropType.Invincible, PropType.Fly };
 		int count = 0;
 		switch (State)
 		{
