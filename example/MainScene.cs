@@ -25,7 +25,7 @@ public static class MainScene
 		control.gameMain = gameMain;
 		gameMain.playerControl = control;
 		gameMain.remProp = Remover("RemProp", player, gameMain, 0, 6, false);
-		gameMain.remPropAccelerate = Remover("RemPropAccelerate", player, gameMain, 25, 50, false);
+		gameMain.remPropAccelerate = Remover("RemPropAccelerate", player, gameMain, 25, 50, false, PropType.Car, PropType.Jump, PropType.Down);
 		RemoveProp behind = Remover("Behind", player, gameMain, -4, 1, true, PropType.Car, PropType.Jump, PropType.Down).GetComponent<RemoveProp>();
 		Remover("FarBehind", player, gameMain, -15, 1, true);
 		gameMain.addGoldShow = Obj("AddGoldShow", player).AddComponent<ParticleSystem>();

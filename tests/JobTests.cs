@@ -100,6 +100,8 @@ public class JobTests : GameTest
 		Wait(0.5f);
 		Assert.True(Main.isMagnet);
 		Prop car = Place(0, 20, 1);
+		Place(9, 24, 1);
+		int gold = Main.addGold;
 		Place(7, 3, 1);
 		Wait(0.5f);
 		Assert.True(Main.isAccelerate);
@@ -107,6 +109,7 @@ public class JobTests : GameTest
 		float z = Player.position.z;
 		Wait(0.5f);
 		Assert.True(Player.position.z - z > 12);
+		Assert.True(Main.addGold > gold);
 		Wait(4.5f);
 		Assert.False(Main.isAccelerate);
 		Assert.True(Main.isMagnet);
