@@ -34,7 +34,7 @@ public class ZMesh : MonoBehaviour {
 		// Reading meshFilter.mesh gives Unity's per-instance copy.
 		if(mesh==null&&meshFilter.mesh!=null)
 			mesh = meshFilter.mesh;
-		if(mesh == null)
+		if(mesh == null || triangles == null || triangles.Length == 0)
 		{
 			print("mesh==null");
 			mesh = new Mesh();
@@ -72,8 +72,10 @@ public class ZMesh : MonoBehaviour {
 
 	[ContextMenu("UpdateMesh")]
 	void UpdateMesh(){
-		// A new Mesh each rebuild; the previous one is not destroyed.
-		mesh = new Mesh();
+		// One Mesh is kept and refilled on each rebuild.
+		if(mesh == null)
+			mesh = new Mesh();
+		mesh.Clear();
 		UpdateVertices();
 		mesh.vertices = vertices;
 		if(isReverse){

@@ -349,6 +349,12 @@ public class JobTests : GameTest
 		Wait(0.1f);
 		Assert.Equal(new[] { -2f, 1, 2, 1, 2, -1, -2, -1 }, mesh.meshFilter.mesh.vertices.SelectMany(v => new[] { v.x, v.y }));
 		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, mesh.meshFilter.mesh.triangles);
+		mesh.isEditorMode = true;
+		Mesh built = mesh.meshFilter.mesh;
+		mesh.size = new Vector2(1, 1);
+		Wait(0.1f);
+		Assert.Same(built, mesh.meshFilter.mesh);
+		Assert.Equal(1, built.vertices[1].x);
 		spin.StartShow(1, 90);
 		Wait(0.5f);
 		Assert.NotEqual(1, spin.transform.rotation.w, 3);

@@ -57,11 +57,20 @@ namespace UnityEngine
 		public Vector3[] vertices;
 		public Vector2[] uv;
 		public int[] triangles;
+
+		public void Clear()
+		{
+			vertices = null;
+			uv = null;
+			triangles = null;
+		}
 	}
 
+	/// <summary>Reading mesh when none is set creates and keeps a new, empty one, as the engine does.</summary>
 	public class MeshFilter : Component
 	{
-		public Mesh mesh;
+		Mesh kept;
+		public Mesh mesh { get { return kept ?? (kept = new Mesh()); } set { kept = value; } }
 	}
 
 	public class Renderer : Behaviour
