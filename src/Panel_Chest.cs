@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 
 public class Panel_Chest : MonoBehaviour {
 	public GameMain gameMain;
@@ -63,7 +64,7 @@ public class Panel_Chest : MonoBehaviour {
 
 	void RandomReward()
 	{
-		float xx = Random.Range(0f,100f);
+		float xx = Random.Range(0f,rewaedValue.Sum());
 		float xx1 = 0;
 		int state = -1;
 		for(int i = 0; i < rewaedValue.Length; i++)

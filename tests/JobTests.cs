@@ -212,6 +212,12 @@ public class JobTests : GameTest
 		Assert.InRange(character, 1, 5);
 		Assert.Equal("1", ZGameClass.GetPlayer(character));
 		Assert.Equal(500, PlayerPrefs.GetInt("Gold"));
+		Main.ChangeGold(1000);
+		Click("GUI", "ShopOpenChest");
+		UnityEngine.Random.seed = 12;
+		Click("Chest", "ButtonOpen");
+		Wait(2);
+		Assert.Equal("Reward0", Assert.Single(Gui.panelChest.rewardList, r => r.activeSelf).name);
 	}
 
 	[Fact]
