@@ -51,7 +51,7 @@ public static class MainScene
 		{
 			playerChange.showPlayer[i] = Obj("Character" + i, look);
 			Animation ani = playerChange.showPlayer[i].AddComponent<Animation>();
-			foreach (string clip in new[] { "StartNormal", "Start", "Normal", "Run", "Left", "Right", "Up_0", "Up_2", "Down_0", "Down_1", "Die_0", "Die_1", "Die_2", "Die_3" })
+			foreach (string clip in new[] { "StartNormal", "Start", "Normal", "Run", "Left", "Right", "Up_0", "Up_1", "Up_2", "Down_0", "Down_1", "Die_0", "Die_1", "Die_2", "Die_3" })
 				ani.AddClip(new AnimationClip { name = clip, length = clip.StartsWith("Up") ? 0.8f : 0.5f }, clip);
 			playerChange.showSkateboardBone[i] = Obj("Bone" + i, playerChange.showPlayer[i]);
 		}

@@ -213,7 +213,7 @@ public class PlayerControl : MonoBehaviour {
 				JumperEvent();
 			}
 			moveVelocity.y = jumpVelocity;
-			int n_AniIndext = Random.Range(0,1);
+			int n_AniIndext = Random.Range(0,2);
 			PlayAni("Up_" + n_AniIndext);
 		}
 	}
