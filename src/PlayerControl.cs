@@ -29,7 +29,7 @@ public class PlayerControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		CheckPlayerControl();
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}
@@ -171,7 +171,7 @@ public class PlayerControl : MonoBehaviour {
 		{
 			ControlEvent(Control_Direction.Left);
 		}
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}
@@ -189,7 +189,7 @@ public class PlayerControl : MonoBehaviour {
 		{
 			ControlEvent(Control_Direction.Right);
 		}
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}
@@ -202,7 +202,7 @@ public class PlayerControl : MonoBehaviour {
 	
 	private void Up()
 	{
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}
@@ -220,7 +220,7 @@ public class PlayerControl : MonoBehaviour {
 	
 	private void Down()
 	{
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}

@@ -60,7 +60,7 @@ public class Prop : MonoBehaviour {
 	}
 	private void CheckMove()
 	{
-		if (GameMain.GameState != 1)
+		if (GameMain.GameState != (int)ProGameState.GameReady)
 		{
 			return;
 		}
