@@ -53,9 +53,9 @@ public class Prop : MonoBehaviour {
 		}
 		if (propCenter.gameMain.isAccelerate)
 		{
-			Vector3 xx = this.transform.position;
-			xx.y = normalPoint.y;
-			this.transform.position = xx;
+			Vector3 position = this.transform.position;
+			position.y = normalPoint.y;
+			this.transform.position = position;
 		}
 	}
 	private void CheckMove()
@@ -113,37 +113,37 @@ public class Prop : MonoBehaviour {
             switch (propType)
             {
                 case PropType.Gold:
-				GameMain gameState = Other.GetComponent<GameMain>();
-				if (gameState != null)
+				GameMain gameMain = Other.GetComponent<GameMain>();
+				if (gameMain != null)
 				{
-					gameState.AddGold();
+					gameMain.AddGold();
 				}
                 SetUse(false);
                 break;
 				
 				case PropType.Fly:
-					PlayerControl jump = Other.GetComponent<PlayerControl>();
-					if (jump)
+					PlayerControl playerControl = Other.GetComponent<PlayerControl>();
+					if (playerControl)
 					{
-						jump.PropFly();
+						playerControl.PropFly();
 					}
 				break;
 
                 case PropType.Jump:
-                    jump = Other.GetComponent<PlayerControl>();
-                    if (jump)
+                    playerControl = Other.GetComponent<PlayerControl>();
+                    if (playerControl)
                     {
-                        jump.RandomDie();
+                        playerControl.RandomDie();
                     }
                     break;
 
 				case PropType.Down:
-					jump = Other.GetComponent<PlayerControl>();
-					if (jump)
+					playerControl = Other.GetComponent<PlayerControl>();
+					if (playerControl)
 					{
-						if (!jump.isDown)
+						if (!playerControl.isDown)
 						{
-							jump.RandomDie();
+							playerControl.RandomDie();
 						}
 					}
 				break;
