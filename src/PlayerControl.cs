@@ -102,9 +102,9 @@ public class PlayerControl : MonoBehaviour {
 		Vector3 to = this.transform.position - toObject[toIndext].transform.position;
 		if (Mathf.Abs(to.x) < 1)
 		{
-			Vector3 xz = this.transform.position;
-			xz.x = toObject[toIndext].transform.position.x;
-			this.transform.position = xz;
+			Vector3 position = this.transform.position;
+			position.x = toObject[toIndext].transform.position.x;
+			this.transform.position = position;
 		}
 		
 	}
@@ -131,15 +131,14 @@ public class PlayerControl : MonoBehaviour {
 			}
 			else
 			{
-				Vector3 a = Input.mousePosition;
-				Vector3 b = a - startPoint;
-				if (b.magnitude > 20)
+				Vector3 swipe = Input.mousePosition - startPoint;
+				if (swipe.magnitude > 20)
 				{
 					touchState = 2;
 					haveTouch = false;
-					if (Mathf.Abs(b.x) > Mathf.Abs(b.y))
+					if (Mathf.Abs(swipe.x) > Mathf.Abs(swipe.y))
 					{
-						if (b.x < 0)
+						if (swipe.x < 0)
 						{
 							Left();
 						}
@@ -150,7 +149,7 @@ public class PlayerControl : MonoBehaviour {
 					}
 					else
 					{
-						if (b.y > 0)
+						if (swipe.y > 0)
 						{
 							Up();
 						}
