@@ -64,13 +64,13 @@ public class Panel_Chest : MonoBehaviour {
 
 	void RandomReward()
 	{
-		float xx = Random.Range(0f,rewaedValue.Sum());
-		float xx1 = 0;
+		float randomValue = Random.Range(0f,rewaedValue.Sum());
+		float upValue = 0;
 		int state = -1;
 		for(int i = 0; i < rewaedValue.Length; i++)
 		{
-			xx1 += rewaedValue[i];
-			if (xx <= xx1)
+			upValue += rewaedValue[i];
+			if (randomValue <= upValue)
 			{
 				state = i;
 				break;

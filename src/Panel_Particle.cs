@@ -23,11 +23,11 @@ public class Panel_Particle : MonoBehaviour {
 		{
 			show_A = 0;
 		}
-		Color colorRin = sprite_Invincible.color; 
-		if (colorRin.a != show_A)
+		Color color = sprite_Invincible.color; 
+		if (color.a != show_A)
 		{
-			colorRin.a = show_A;
-			sprite_Invincible.color = colorRin;
+			color.a = show_A;
+			sprite_Invincible.color = color;
 		}
 		
 	}
