@@ -72,7 +72,6 @@ public class PropCenter : MonoBehaviour {
 			int prop_Indext = Random.Range(0,6);
 			Prop newProp = GetProp(prop_Indext);
 			Vector3 toObject_Position;
-			toObject_Position = new Vector3();
 			farCarPoint += new Vector3(0,0,car_Interval);
 			toObject_Position = farCarPoint;
 			int toObject_Indext = Random.Range(0,3);
@@ -101,7 +100,7 @@ public class PropCenter : MonoBehaviour {
 			get_PropIndext = new int[1];
 			// Only the first two weights are read; a roll above 0.6 falls back to list 0, so Jump
 			// gets about 0.7 and Down 0.3.
-			get_PropIndext[0] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down},new float[]{0.3f,0.3f,0.1f});;
+			get_PropIndext[0] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down},new float[]{0.3f,0.3f,0.1f});
 			get_PropPosition = new int[1];
 			if(StateIndext==0){
 				get_PropPosition[0] = Random.Range(1,3);
@@ -111,8 +110,8 @@ public class PropCenter : MonoBehaviour {
 		}else if(StateIndext==1){
 			get_PropIndext = new int[2];
 			// Weights sum to 0.9, so a roll of 0.9 or more falls back to the first type.
-			get_PropIndext[0] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down,PropType.Magnet,PropType.Accelerate,PropType.Invincible},new float[]{0.3f,0.3f,0.1f,0.1f,0.1f});;
-			get_PropIndext[1] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down,PropType.Magnet,PropType.Accelerate,PropType.Invincible},new float[]{0.3f,0.3f,0.1f,0.1f,0.1f});;
+			get_PropIndext[0] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down,PropType.Magnet,PropType.Accelerate,PropType.Invincible},new float[]{0.3f,0.3f,0.1f,0.1f,0.1f});
+			get_PropIndext[1] = GetPropIndext(propPrefabs,new PropType[]{PropType.Jump,PropType.Down,PropType.Magnet,PropType.Accelerate,PropType.Invincible},new float[]{0.3f,0.3f,0.1f,0.1f,0.1f});
 			get_PropPosition = new int[]{0,1};
 		}
 		for(int i=0;i<get_PropIndext.Length;i++){
