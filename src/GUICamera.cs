@@ -548,13 +548,13 @@ public class GUICamera : MonoBehaviour {
         {
             gameMain.SetMaxScore((int)gameMain.score);
 
-            endObject[0].gameObject.SetActive(false);
-            endObject[1].gameObject.SetActive(true);
+            endObject[0].SetActive(false);
+            endObject[1].SetActive(true);
         }
         else
         {
-            endObject[0].gameObject.SetActive(true);
-            endObject[1].gameObject.SetActive(false);
+            endObject[0].SetActive(true);
+            endObject[1].SetActive(false);
         }
 		end_Score.text = "" + (int)gameMain.score;
 		end_Gold.text = "" + gameMain.addGold;

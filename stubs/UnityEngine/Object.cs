@@ -73,7 +73,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 
 		public bool activeInHierarchy
